@@ -81,9 +81,6 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             InitialiDefaultValues();
             LoadCalibrationSettings();
             RegisterEvent();
-            // LoadCalibrationSettings is async void and returns at its first await, so this can
-            // clear before the loaded distances arrive.
-            isLoading = false;
         }
 
         private void RegisterEvent()
@@ -114,7 +111,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
 
         /// <summary>
         /// Runs on the calling thread after the await; any failure, including missing parts of the
-        /// result, is only logged.
+        /// result, is only logged. Loading ends once the distances are set.
         /// </summary>
         private async void LoadCalibrationSettings()
         {
@@ -134,6 +131,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
                 RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + System.Environment.NewLine + " Exception: " + System.Environment.NewLine + " " + e.ToString());
             }
 
+            isLoading = false;
         }
 
 
