@@ -187,15 +187,14 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
         }
 
 
-        private void SaveAdjustmentMode()
+        private async void SaveAdjustmentMode()
         {
             try
             {
                 AdjustmentMode adjustmentModeData = CalibrationModel.HysteresisStatus ? AdjustmentMode.Pro : AdjustmentMode.Standard;
 
-                // Sent in the background; exceptions thrown inside the task are not caught by this
-                // try block.
-                Task.Run(() =>
+                // Sent in the background; a failure there is caught and logged below.
+                await Task.Run(() =>
                 {
                     sensorClientV2.SetAdjustmentMode(this.deviceInfo.Handle, adjustmentModeData);
                 });
@@ -206,7 +205,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             }
         }
 
-        private void SaveStandardAdjustment()
+        private async void SaveStandardAdjustment()
         {
             try
             {
@@ -215,7 +214,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
                     TrackingDistance = (uint)CalibrationModel.TrackingModel.Distance
                 };
 
-                Task.Run(() =>
+                await Task.Run(() =>
                 {
                     sensorClientV2.SetStandardAdjustment(this.deviceInfo.Handle, standardAdjustment);
                 });
@@ -226,7 +225,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             }
         }
 
-        private void SaveProAdjustment()
+        private async void SaveProAdjustment()
         {
             try
             {
@@ -243,7 +242,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
                     LandingDistance = (uint)CalibrationModel.LandingDistanceModel.Distance,
                 };
 
-                Task.Run(() =>
+                await Task.Run(() =>
                 {
                     sensorClientV2.SetProAdjustment(this.deviceInfo.Handle, proAdjustment);
                 });
