@@ -78,7 +78,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
         {
             isLoading = true;
             deviceInstance = Synapse3.Common.DeviceHelper.GetDeviceInstance(deviceInfo);
-            InitialiDefaultValues();
+            InitializeDefaultValues();
             LoadCalibrationSettings();
             RegisterEvent();
         }
@@ -93,7 +93,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             DeviceEventsClient.getInstance().OnCommonJsonDataEvent -= OnCommonJsonDataEvent;
         }
 
-        private void InitialiDefaultValues()
+        private void InitializeDefaultValues()
         {
             // Without device defaults the ranges keep the values the model starts with.
             if (deviceInstance.SmartCalibrationDefaults != null)
