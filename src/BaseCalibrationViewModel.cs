@@ -1,5 +1,7 @@
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.ViewModelCommon;
 using System;
+using System.Windows;
 using System.Windows.Input;
 
 namespace Ixtelin.Synapse3.CalibrationControlVM
@@ -8,7 +10,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM
     /// Base for calibration screens; derived screens supply load and unload, and every screen gets
     /// the welcome hint dismissal.
     /// </summary>
-    public abstract class BaseCalibrationViewModel : Ixtelin.Synapse3.Common.ObservableObjectModel
+    public abstract class BaseCalibrationViewModel : ObservableObjectModel
     {
         public BaseCalibrationViewModel()
         {
@@ -21,9 +23,9 @@ namespace Ixtelin.Synapse3.CalibrationControlVM
 
         public abstract void OnUnLoad();
 
-        private System.Windows.Visibility welcomCalibrationVisibility;
+        private Visibility welcomCalibrationVisibility;
 
-        public System.Windows.Visibility WelcomCalibrationVisibility
+        public Visibility WelcomCalibrationVisibility
         {
             get
             {
@@ -50,9 +52,9 @@ namespace Ixtelin.Synapse3.CalibrationControlVM
         {
             try
             {
-                Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CalibrationDismiss = "1";
-                this.WelcomCalibrationVisibility = System.Windows.Visibility.Collapsed;
-                Ixtelin.Synapse3.Common.UtilityFunctions.UpdateSetting();
+                ApplicationSetting.GetApplicationSettingInstance().CalibrationDismiss = "1";
+                this.WelcomCalibrationVisibility = Visibility.Collapsed;
+                UtilityFunctions.UpdateSetting();
             }
             catch (Exception)
             {

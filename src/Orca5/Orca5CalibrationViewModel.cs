@@ -77,7 +77,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
         public override void OnLoad()
         {
             isLoading = true;
-            deviceInstance = Synapse3.Common.DeviceHelper.GetDeviceInstance(deviceInfo);
+            deviceInstance = DeviceHelper.GetDeviceInstance(deviceInfo);
             InitializeDefaultValues();
             LoadCalibrationSettings();
             RegisterEvent();
@@ -119,7 +119,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             {
                 SensorCalibrationV2 calibration = await this.sensorClientV2.GetByDeviceHandle(deviceInfo.Handle);
                 // Pro mode turns the hysteresis switch on.
-                CalibrationModel.HysteresisStatus = calibration.AdjustmentMode == Contract.SensorCalibrationLib.AdjustmentMode.Pro;
+                CalibrationModel.HysteresisStatus = calibration.AdjustmentMode == AdjustmentMode.Pro;
 
                 CalibrationModel.TrackingModel.Distance = (int)calibration.StandardAdjustment.TrackingDistance;
 
@@ -128,7 +128,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             }
             catch (Exception e)
             {
-                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + System.Environment.NewLine + " Exception: " + System.Environment.NewLine + " " + e.ToString());
+                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + Environment.NewLine + " Exception: " + Environment.NewLine + " " + e.ToString());
             }
 
             isLoading = false;
@@ -201,7 +201,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             }
             catch (Exception e)
             {
-                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + System.Environment.NewLine + " Exception at Save Adjustment Mode: " + System.Environment.NewLine + " " + e.ToString());
+                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + Environment.NewLine + " Exception at Save Adjustment Mode: " + Environment.NewLine + " " + e.ToString());
             }
         }
 
@@ -221,7 +221,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             }
             catch (Exception e)
             {
-                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + System.Environment.NewLine + " Exception at Save Standard Adjustment: " + System.Environment.NewLine + " " + e.ToString());
+                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + Environment.NewLine + " Exception at Save Standard Adjustment: " + Environment.NewLine + " " + e.ToString());
             }
         }
 
@@ -249,7 +249,7 @@ namespace Ixtelin.Synapse3.CalibrationControlVM.Orca5
             }
             catch (Exception e)
             {
-                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + System.Environment.NewLine + " Exception at Save Pro Adjustment: " + System.Environment.NewLine + " " + e.ToString());
+                RzLogger.WriteLogs("Device Name: " + deviceInfo.ToString() + Environment.NewLine + " Exception at Save Pro Adjustment: " + Environment.NewLine + " " + e.ToString());
             }
         }
 
