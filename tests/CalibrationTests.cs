@@ -10,7 +10,7 @@ using Xunit;
 namespace Ixtelin.Synapse3.CalibrationControlVM.Tests
 {
     /// <summary>
-    /// The parts below the view models that the jobs rest on; the view models need WPF to load.
+    /// The parts below the view models that their commands rest on; the view models need WPF to load.
     /// </summary>
     public class CalibrationTests
     {
